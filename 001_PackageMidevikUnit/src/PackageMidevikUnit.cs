@@ -1,0 +1,186 @@
+namespace PackageMidevikUnit
+{
+	using System;
+	using Borland.Delphi;
+	using System.Data;
+	using Borland.Eco.Persistence;
+	using Borland.Eco.Persistence.Default;
+	using Borland.Eco.UmlCodeAttributes;
+	
+	/// <summary>
+	/// Stored as text, not as the byte value, so reordering or renumbering members does not change
+	/// stored data, but renaming the strings does.
+	/// </summary>
+	[TUnitNameAttribute("PackageMidevikUnit")]
+	public enum TProblemType : byte
+	{
+		crash = ((byte)(0)),
+		
+		problem = ((byte)(1)),
+		
+		spec = ((byte)(2)),
+		
+		question = ((byte)(3)),
+	}
+	
+	[TUnitNameAttribute("PackageMidevikUnit")]
+	public class TProblemTypePersistenceMapper : AbstractStringSingleColumnAttribute, ISingleColumnAttributemapping
+	{
+		internal const string strCrash = "Crash";
+		
+		internal const string strProblem = "Problem";
+		
+		internal const string strSpec = "Spec";
+		
+		internal const string strQuestion = "Question";
+		
+		/// <summary>
+		/// Eight characters fit the longest stored name, "Question"; a longer name would need a
+		/// wider column.
+		/// </summary>
+		public string ColumnType(int length)
+		{
+			string __temp_result = ((string)("VARCHAR(8)"));
+			return ((string)(__temp_result));
+		}
+		
+		/// <summary>
+		/// Null becomes DBNull; any value other than crash, problem or spec is written as
+		/// "Question".
+		/// </summary>
+		public void ValueToParameter(object value, IDataParameter parameter)
+		{
+			this.EnsureType(value, typeof(PackageMidevikUnit.TProblemType));
+			parameter.DbType = System.Data.DbType.StringFixedLength;
+			if ((value == null))
+			{
+				parameter.Value = System.DBNull.Value;
+			}
+			else
+			{
+				if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.crash)))))
+				{
+					parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash;
+				}
+				else
+				{
+					if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.problem)))))
+					{
+						parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem;
+					}
+					else
+					{
+						if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.spec)))))
+						{
+							parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec;
+						}
+						else
+						{
+							parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strQuestion;
+						}
+					}
+				}
+			}
+		}
+		
+		/// <summary>
+		/// An empty string is stored as DBNull rather than as an empty value.
+		/// </summary>
+		public void StringToParameter(string value, IDataParameter parameter)
+		{
+			if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "") == 0))
+			{
+				parameter.Value = System.DBNull.Value;
+			}
+			else
+			{
+				parameter.Value = value;
+			}
+		}
+		
+		/// <summary>
+		/// Reading maps DBNull to null, and any text other than the first three names reads back as
+		/// question.
+		/// </summary>
+		public override object ColumnToValue(object columnValue)
+		{
+			object __temp_result;
+			this.EnsureType(columnValue, typeof(string));
+			if (((System.DBNull.Value)).Equals(columnValue))
+			{
+				__temp_result = null;
+			}
+			else
+			{
+				if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash) == 0))
+				{
+					__temp_result = PackageMidevikUnit.TProblemType.crash;
+				}
+				else
+				{
+					if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem) == 0))
+					{
+						__temp_result = PackageMidevikUnit.TProblemType.problem;
+					}
+					else
+					{
+						if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec) == 0))
+						{
+							__temp_result = PackageMidevikUnit.TProblemType.spec;
+						}
+						else
+						{
+							__temp_result = PackageMidevikUnit.TProblemType.question;
+						}
+					}
+				}
+			}
+			return ((object)(__temp_result));
+		}
+		
+		/// <summary>
+		/// A value outside the four members compares equal only to a DBNull column.
+		/// </summary>
+		public override bool IsEqual(object value, object columnValue)
+		{
+			bool __temp_result;
+			if ((value == null))
+			{
+				__temp_result = columnValue.Equals(System.DBNull.Value);
+			}
+			else
+			{
+				if (value.Equals(((object)(PackageMidevikUnit.TProblemType.crash))))
+				{
+					__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash) == 0);
+				}
+				else
+				{
+					if (value.Equals(((object)(PackageMidevikUnit.TProblemType.problem))))
+					{
+						__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem) == 0);
+					}
+					else
+					{
+						if (value.Equals(((object)(PackageMidevikUnit.TProblemType.spec))))
+						{
+							__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec) == 0);
+						}
+						else
+						{
+							if (value.Equals(((object)(PackageMidevikUnit.TProblemType.question))))
+							{
+								__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strQuestion) == 0);
+							}
+							else
+							{
+								__temp_result = columnValue.Equals(System.DBNull.Value);
+							}
+						}
+					}
+				}
+			}
+			return __temp_result;
+		}
+	}
+}
