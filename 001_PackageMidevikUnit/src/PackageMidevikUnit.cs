@@ -1,6 +1,7 @@
 namespace PackageMidevikUnit
 {
 	using System;
+	using System.Runtime.CompilerServices;
 	using Borland.Delphi;
 	using System.Data;
 	using Borland.Eco.Persistence;
@@ -181,6 +182,27 @@ namespace PackageMidevikUnit
 				}
 			}
 			return __temp_result;
+		}
+	}
+	
+	namespace Units
+	{
+		public sealed class PackageMidevikUnit
+		{
+			#region Initialization
+			/// <summary>
+			/// Initializes the Delphi System unit before this unit's own Initialization.
+			/// </summary>
+			static PackageMidevikUnit()
+			{
+				RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+				Initialization();
+			}
+			#endregion
+			
+			public static void  Initialization()
+			{
+			}
 		}
 	}
 }

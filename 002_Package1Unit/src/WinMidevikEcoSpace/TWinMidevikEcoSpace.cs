@@ -14,10 +14,7 @@ using System.Threading;
 
 namespace WinMidevikEcoSpace
 {
-   [EcoSpace]
-   [EcoSpacePackage(typeof(PackageMidevik))]
-   [TUnitNameAttribute("WinMidevikEcoSpace")]
-   public class TWinMidevikEcoSpace : DefaultEcoSpace
+   public partial class TWinMidevikEcoSpace : DefaultEcoSpace
    {
       public BdpConnection BdpConnection1;
       private PersistenceMapperBdp PersistenceMapperBdp1;

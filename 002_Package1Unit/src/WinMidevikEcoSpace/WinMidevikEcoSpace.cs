@@ -14,7 +14,7 @@ namespace WinMidevikEcoSpace
 	[EcoSpace]
 	[TUnitName("WinMidevikEcoSpace")]
 	[EcoSpacePackage(typeof(PackageMidevikUnit.PackageMidevik))]
-	public class TWinMidevikEcoSpace: DefaultEcoSpace
+	public partial class TWinMidevikEcoSpace: DefaultEcoSpace
 	{
 	}
 	
