@@ -161,8 +161,9 @@ namespace Borland.Eco.WinForm
 						});
 						return created;
 					});
-					var grid = new DataGrid { Name = member.Name, DataSource = view, Width = 260, Height = 120 };
+					var grid = new DataGrid { Name = member.Name, Width = 260, Height = 120 };
 					new EcoAutoFormExtender().SetEcoAutoForm(grid, true);
+					grid.DataSource = view;
 					refresh.Add(view.Refresh);
 					panel.Controls.Add(grid);
 				}
