@@ -49,6 +49,27 @@ public class WindowTests
 	}
 
 	[Fact]
+	public void MainShowsTheSavedTesters()
+	{
+		WinFormDequeuer.Active = false;
+		int shown = -1;
+		EventHandler idle = null;
+		idle = (sender, e) =>
+		{
+			Application.Idle -= idle;
+			Form window = Application.OpenForms.OfType<TWinForm>().Single();
+			shown = Rows(Grid(window, "DataGrid1")).Count;
+			window.Close();
+		};
+		Application.Idle += idle;
+		WinMidevik.Units.WinMidevik.Main();
+		Assert.True(WinFormDequeuer.Active);
+		var space = new WinMidevikEcoSpace.TWinMidevikEcoSpace();
+		space.Active = true;
+		Assert.Equal(space.OclService.Evaluate("Tester.allInstances").Count, shown);
+	}
+
+	[Fact]
 	public void NewTesterAddsACurrentRowThatUndoTakesAndRedoBrings()
 	{
 		using (TWinForm form = Open())
