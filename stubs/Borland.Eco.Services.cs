@@ -92,14 +92,12 @@ namespace Borland.Eco.Services
 	internal sealed class ModelClass
 	{
 		internal readonly Type Type;
-		internal readonly ModelClass Super;
 		/// <summary>Inherited members first; a member's Index is its place in this list.</summary>
 		internal readonly List<ModelMember> Members;
 
 		internal ModelClass(Type type, ModelClass super)
 		{
 			Type = type;
-			Super = super;
 			Members = super == null ? new List<ModelMember>() : new List<ModelMember>(super.Members);
 			foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
