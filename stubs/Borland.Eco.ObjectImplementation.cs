@@ -337,12 +337,6 @@ namespace Borland.Eco.ObjectImplementation
 			Do(content, () => items.RemoveAt(at), () => items.Insert(at, target.Object));
 		}
 
-		/// <summary>A loaded object joins the space unrecorded.</summary>
-		internal void Add(ObjectContent content)
-		{
-			Objects.Add(content);
-		}
-
 		internal void Created(ObjectContent content)
 		{
 			Change(() => Do(content,

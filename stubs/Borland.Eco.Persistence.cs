@@ -136,7 +136,7 @@ namespace Borland.Eco.Persistence
 								}
 								content.Object = Activator.CreateInstance(modelClass.Type, (IContent)content);
 								byId[content.Id] = content;
-								store.Add(content);
+								store.Objects.Add(content);
 							}
 					}
 					store.Loading = true;
@@ -205,11 +205,16 @@ namespace Borland.Eco.Persistence
 				foreach (ObjectContent content in contents)
 				{
 					object id = idOf(content.Object);
+					// A deleted object's lists are empty: its links were undone before its creation was.
+					foreach (ModelMember end in LinkEnds(content.Class))
+					{
+						Command(transaction, "DELETE FROM " + end.Association.Name + " WHERE " + end.Opposite.Name + " = @p0", id).ExecuteNonQuery();
+						foreach (object item in content.List(end))
+							Command(transaction, "INSERT INTO " + end.Association.Name + " (" + end.Opposite.Name + ", " + end.Name + ") VALUES (@p0, @p1)", id, idOf(item)).ExecuteNonQuery();
+					}
 					if (content.Deleted)
 					{
 						Command(transaction, "DELETE FROM " + content.Class.Name + " WHERE ECO_ID = @p0", id).ExecuteNonQuery();
-						foreach (ModelMember end in LinkEnds(content.Class))
-							Command(transaction, "DELETE FROM " + end.Association.Name + " WHERE " + end.Opposite.Name + " = @p0", id).ExecuteNonQuery();
 						continue;
 					}
 					List<ModelMember> columns = Columns(content.Class);
@@ -224,12 +229,6 @@ namespace Borland.Eco.Persistence
 					}
 					command.Parameters.Add(new FbParameter("@p" + columns.Count, id));
 					command.ExecuteNonQuery();
-					foreach (ModelMember end in LinkEnds(content.Class))
-					{
-						Command(transaction, "DELETE FROM " + end.Association.Name + " WHERE " + end.Opposite.Name + " = @p0", id).ExecuteNonQuery();
-						foreach (object item in content.List(end))
-							Command(transaction, "INSERT INTO " + end.Association.Name + " (" + end.Opposite.Name + ", " + end.Name + ") VALUES (@p0, @p1)", id, idOf(item)).ExecuteNonQuery();
-					}
 				}
 				transaction.Commit();
 			}
