@@ -195,7 +195,11 @@ namespace Borland.Eco.Handles
 		{
 			if (view == null)
 			{
-				view = new ObjectListView(() => Space != null && Space.Active ? Space.Store.Evaluate(Expression) : new ArrayList(), () => ElementClass, null);
+				// Mono's DataGrid throws when the first row of an empty list becomes current unless it
+				// shows a new row then; so the list allows one, creating an object of the handle's
+				// class, while it is empty.
+				view = new ObjectListView(() => Space != null && Space.Active ? Space.Store.Evaluate(Expression) : new ArrayList(), () => ElementClass,
+					() => Space.Store.CreateNewObject(ElementClass.Type), true);
 				Changed += (sender, e) =>
 				{
 					if (WinFormDequeuer.Active)
@@ -207,19 +211,22 @@ namespace Borland.Eco.Handles
 	}
 
 	/// <summary>A list of model objects for a grid: a column per attribute of the element class,
-	/// editable but for derived members; AddNew, where given, creates an object.</summary>
+	/// editable but for derived members; AddNew, where given, creates an object (only while the list
+	/// is empty, where so asked).</summary>
 	internal sealed class ObjectListView : IBindingList, ITypedList
 	{
 		private readonly Func<IList> source;
 		private readonly Func<ModelClass> elementClass;
 		private readonly Func<object> addNew;
+		private readonly bool newOnlyWhileEmpty;
 		private IList items;
 
-		internal ObjectListView(Func<IList> source, Func<ModelClass> elementClass, Func<object> addNew)
+		internal ObjectListView(Func<IList> source, Func<ModelClass> elementClass, Func<object> addNew, bool newOnlyWhileEmpty = false)
 		{
 			this.source = source;
 			this.elementClass = elementClass;
 			this.addNew = addNew;
+			this.newOnlyWhileEmpty = newOnlyWhileEmpty;
 			items = source();
 		}
 
@@ -246,7 +253,7 @@ namespace Borland.Eco.Handles
 			return created;
 		}
 
-		public bool AllowNew { get { return addNew != null; } }
+		public bool AllowNew { get { return addNew != null && !(newOnlyWhileEmpty && items.Count > 0); } }
 		public bool AllowEdit { get { return true; } }
 		public bool AllowRemove { get { return false; } }
 		public bool SupportsChangeNotification { get { return true; } }
