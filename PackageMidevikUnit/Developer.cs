@@ -23,10 +23,8 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				// Member index 3 must match Eco_LoopbackIndices.Works; the adapter wraps the live
-				// list, so changes through it change the association.
-				IReportList __temp_result = ((IReportList)(new PackageMidevikUnit.Report.ReportListAdapter((this.eco_Content.get_MemberByIndex(3) as System.Collections.IList))));
-				return ((IReportList)(__temp_result));
+				// The adapter wraps the live list, so changes through it change the association.
+				return new PackageMidevikUnit.Report.ReportListAdapter(this.eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Works) as System.Collections.IList);
 			}
 		}
 		
@@ -63,11 +61,11 @@ namespace PackageMidevikUnit
 			/// Tester's members occupy indices 0 to 2, so Developer's first own member is 3, and
 			/// the count of 4 includes the inherited ones.
 			/// </summary>
-			public const byte Eco_FirstMember = ((byte)(3));
+			public const byte Eco_FirstMember = 3;
 			
-			public const byte Eco_MemberCount = ((byte)(4));
+			public const byte Eco_MemberCount = 4;
 			
-			public const byte Works = ((byte)(3));
+			public const byte Works = 3;
 		}
 		
 		/// <summary>
@@ -85,8 +83,7 @@ namespace PackageMidevikUnit
 			{
 				get
 				{
-					Developer __temp_result = (this.Adaptee[index] as Developer);
-					return ((Developer)(__temp_result));
+					return this.Adaptee[index] as Developer;
 				}
 				set
 				{
@@ -96,20 +93,17 @@ namespace PackageMidevikUnit
 			
 			public int Add(Developer value)
 			{
-				int __temp_result = ((int)(this.Adaptee.Add(value)));
-				return ((int)(__temp_result));
+				return this.Adaptee.Add(value);
 			}
 			
 			public bool Contains(Developer value)
 			{
-				bool __temp_result = ((bool)(this.Adaptee.Contains(value)));
-				return ((bool)(__temp_result));
+				return this.Adaptee.Contains(value);
 			}
 			
 			public int IndexOf(Developer value)
 			{
-				int __temp_result = ((int)(this.Adaptee.IndexOf(value)));
-				return ((int)(__temp_result));
+				return this.Adaptee.IndexOf(value);
 			}
 			
 			public void Insert(int index, Developer value)

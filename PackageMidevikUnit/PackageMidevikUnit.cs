@@ -15,13 +15,13 @@ namespace PackageMidevikUnit
 	[TUnitNameAttribute("PackageMidevikUnit")]
 	public enum TProblemType : byte
 	{
-		crash = ((byte)(0)),
+		crash = 0,
 		
-		problem = ((byte)(1)),
+		problem = 1,
 		
-		spec = ((byte)(2)),
+		spec = 2,
 		
-		question = ((byte)(3)),
+		question = 3,
 	}
 	
 	[TUnitNameAttribute("PackageMidevikUnit")]
@@ -41,8 +41,7 @@ namespace PackageMidevikUnit
 		/// </summary>
 		public string ColumnType(int length)
 		{
-			string __temp_result = ((string)("VARCHAR(8)"));
-			return ((string)(__temp_result));
+			return "VARCHAR(8)";
 		}
 		
 		/// <summary>
@@ -59,19 +58,19 @@ namespace PackageMidevikUnit
 			}
 			else
 			{
-				if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.crash)))))
+				if ((value.Equals(PackageMidevikUnit.TProblemType.crash)))
 				{
 					parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash;
 				}
 				else
 				{
-					if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.problem)))))
+					if ((value.Equals(PackageMidevikUnit.TProblemType.problem)))
 					{
 						parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem;
 					}
 					else
 					{
-						if ((value.Equals(((object)(PackageMidevikUnit.TProblemType.spec)))))
+						if ((value.Equals(PackageMidevikUnit.TProblemType.spec)))
 						{
 							parameter.Value = PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec;
 						}
@@ -105,38 +104,36 @@ namespace PackageMidevikUnit
 		/// </summary>
 		public override object ColumnToValue(object columnValue)
 		{
-			object __temp_result;
 			this.EnsureType(columnValue, typeof(string));
 			if (((System.DBNull.Value)).Equals(columnValue))
 			{
-				__temp_result = null;
+				return null;
 			}
 			else
 			{
 				if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash) == 0))
 				{
-					__temp_result = PackageMidevikUnit.TProblemType.crash;
+					return PackageMidevikUnit.TProblemType.crash;
 				}
 				else
 				{
 					if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem) == 0))
 					{
-						__temp_result = PackageMidevikUnit.TProblemType.problem;
+						return PackageMidevikUnit.TProblemType.problem;
 					}
 					else
 					{
 						if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec) == 0))
 						{
-							__temp_result = PackageMidevikUnit.TProblemType.spec;
+							return PackageMidevikUnit.TProblemType.spec;
 						}
 						else
 						{
-							__temp_result = PackageMidevikUnit.TProblemType.question;
+							return PackageMidevikUnit.TProblemType.question;
 						}
 					}
 				}
 			}
-			return ((object)(__temp_result));
 		}
 		
 		/// <summary>
@@ -144,44 +141,42 @@ namespace PackageMidevikUnit
 		/// </summary>
 		public override bool IsEqual(object value, object columnValue)
 		{
-			bool __temp_result;
 			if ((value == null))
 			{
-				__temp_result = columnValue.Equals(System.DBNull.Value);
+				return columnValue.Equals(System.DBNull.Value);
 			}
 			else
 			{
-				if (value.Equals(((object)(PackageMidevikUnit.TProblemType.crash))))
+				if (value.Equals(PackageMidevikUnit.TProblemType.crash))
 				{
-					__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash) == 0);
+					return Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strCrash) == 0;
 				}
 				else
 				{
-					if (value.Equals(((object)(PackageMidevikUnit.TProblemType.problem))))
+					if (value.Equals(PackageMidevikUnit.TProblemType.problem))
 					{
-						__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem) == 0);
+						return Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strProblem) == 0;
 					}
 					else
 					{
-						if (value.Equals(((object)(PackageMidevikUnit.TProblemType.spec))))
+						if (value.Equals(PackageMidevikUnit.TProblemType.spec))
 						{
-							__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec) == 0);
+							return Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strSpec) == 0;
 						}
 						else
 						{
-							if (value.Equals(((object)(PackageMidevikUnit.TProblemType.question))))
+							if (value.Equals(PackageMidevikUnit.TProblemType.question))
 							{
-								__temp_result = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strQuestion) == 0);
+								return Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(columnValue.ToString(), PackageMidevikUnit.TProblemTypePersistenceMapper.strQuestion) == 0;
 							}
 							else
 							{
-								__temp_result = columnValue.Equals(System.DBNull.Value);
+								return columnValue.Equals(System.DBNull.Value);
 							}
 						}
 					}
 				}
 			}
-			return __temp_result;
 		}
 	}
 	
