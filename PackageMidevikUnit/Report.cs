@@ -78,14 +78,12 @@ namespace PackageMidevikUnit
 		
 		IObject IObjectProvider.AsIObject()
 		{
-			IObject _result = eco_Content.AsIObject();
-			return _result;
+			return eco_Content.AsIObject();
 		}
 		
 		public IObjectInstance AsIObject()
 		{
-			IObjectInstance _result = eco_Content.AsIObject();
-			return _result;
+			return eco_Content.AsIObject();
 		}
 		
 		/// <summary>
@@ -110,12 +108,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				System.DateTime _result = ((System.DateTime)((Object)eco_Content.get_MemberByIndex(9)));
-				return _result;
+				return (System.DateTime)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.ReportDate);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(9, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.ReportDate, value);
 			}
 		}
 		
@@ -141,12 +138,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(5));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Status);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(5, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Status, value);
 			}
 		}
 		/// <summary>
@@ -158,12 +154,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(4));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.SubSystem);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(4, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.SubSystem, value);
 			}
 		}
 		/// <summary>
@@ -176,12 +171,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				TProblemType _result = ((TProblemType)((Object)eco_Content.get_MemberByIndex(8)));
-				return _result;
+				return (TProblemType)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.TypeOfProblem);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(8, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.TypeOfProblem, value);
 			}
 		}
 		/// <summary>
@@ -193,12 +187,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(3));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Priority);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(3, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Priority, value);
 			}
 		}
 		/// <summary>
@@ -210,12 +203,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(2));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Summary);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(2, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Summary, value);
 			}
 		}
 		/// <summary>
@@ -227,12 +219,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(7));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Description);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(7, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Description, value);
 			}
 		}
 		/// <summary>
@@ -244,12 +235,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				System.DateTime _result = ((System.DateTime)((Object)eco_Content.get_MemberByIndex(6)));
-				return _result;
+				return (System.DateTime)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.HandleDate);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(6, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.HandleDate, value);
 			}
 		}
 		/// <summary>
@@ -261,12 +251,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(1));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Comments);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(1, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Comments, value);
 			}
 		}
 		/// <summary>
@@ -280,12 +269,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				Tester _result = ((Tester)eco_Content.get_MemberByIndex(11));
-				return _result;
+				return (Tester)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Tester);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(11, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Tester, value);
 			}
 		}
 		/// <summary>
@@ -301,8 +289,7 @@ namespace PackageMidevikUnit
 			{
 				// Each read wraps the live content list in a new adapter; changes made through it
 				// go straight to the association.
-				IDeveloperList _result = new Developer.DeveloperListAdapter(((System.Collections.IList)eco_Content.get_MemberByIndex(10)));
-				return _result;
+				return new Developer.DeveloperListAdapter((System.Collections.IList)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Developers));
 			}
 		}
 		/// <summary>
@@ -318,8 +305,7 @@ namespace PackageMidevikUnit
 			// stored.
 			get
 			{
-				int _result = ((int)eco_Content.get_MemberByIndex(0));
-				return _result;
+				return (int)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Age);
 			}
 		}
 		
@@ -327,8 +313,8 @@ namespace PackageMidevikUnit
 		{
 		}
 		/// <summary>
-		/// These indices must match the Index values in the UmlElement attributes and the numbers
-		/// passed to get_MemberByIndex and set_MemberByIndex above. Eco_MemberCount is the number
+		/// These indices must match the Index values in the UmlElement attributes; the accessors
+		/// above pass them to get_MemberByIndex and set_MemberByIndex. Eco_MemberCount is the number
 		/// of members, 12, so the valid indices run from 0 to 11.
 		/// </summary>
 		public class Eco_LoopbackIndices
@@ -374,20 +360,17 @@ namespace PackageMidevikUnit
 			
 			public int Add(Report value)
 			{
-				int _result = Adaptee.Add(value);
-				return _result;
+				return Adaptee.Add(value);
 			}
 			
 			public bool Contains(Report value)
 			{
-				bool _result = Adaptee.Contains(value);
-				return _result;
+				return Adaptee.Contains(value);
 			}
 			
 			public int IndexOf(Report value)
 			{
-				int _result = Adaptee.IndexOf(value);
-				return _result;
+				return Adaptee.IndexOf(value);
 			}
 			
 			public void Insert(int index, Report value)
@@ -426,8 +409,7 @@ namespace PackageMidevikUnit
 			
 			public System.Collections.IEnumerator GetEnumerator()
 			{
-				System.Collections.IEnumerator _result = base.GetEnumerator();
-				return _result;
+				return base.GetEnumerator();
 			}
 			
 			public void Clear()

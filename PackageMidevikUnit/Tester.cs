@@ -73,14 +73,12 @@ namespace PackageMidevikUnit
 		
 		IObject IObjectProvider.AsIObject()
 		{
-			IObject _result = eco_Content.AsIObject();
-			return _result;
+			return eco_Content.AsIObject();
 		}
 		
 		public IObjectInstance AsIObject()
 		{
-			IObjectInstance _result = eco_Content.AsIObject();
-			return _result;
+			return eco_Content.AsIObject();
 		}
 		
 		/// <summary>
@@ -105,12 +103,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(0));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Email);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(0, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Email, value);
 			}
 		}
 		/// <summary>
@@ -122,12 +119,11 @@ namespace PackageMidevikUnit
 		{
 			get
 			{
-				string _result = ((string)eco_Content.get_MemberByIndex(1));
-				return _result;
+				return (string)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Name);
 			}
 			set
 			{
-				eco_Content.set_MemberByIndex(1, value);
+				eco_Content.set_MemberByIndex(Eco_LoopbackIndices.Name, value);
 			}
 		}
 		/// <summary>
@@ -143,8 +139,7 @@ namespace PackageMidevikUnit
 			// changes the association itself.
 			get
 			{
-				IReportList _result = new Report.ReportListAdapter(((System.Collections.IList)eco_Content.get_MemberByIndex(2)));
-				return _result;
+				return new Report.ReportListAdapter((System.Collections.IList)eco_Content.get_MemberByIndex(Eco_LoopbackIndices.Reports));
 			}
 		}
 		
@@ -152,8 +147,8 @@ namespace PackageMidevikUnit
 		{
 		}
 		/// <summary>
-		/// These indices must match the Index values in the UmlElement attributes and the numbers
-		/// used in the accessors above. Eco_MemberCount is 3, so the valid indices are 0 to 2.
+		/// These indices must match the Index values in the UmlElement attributes; the accessors
+		/// above reach their members by them. Eco_MemberCount is 3, so the valid indices are 0 to 2.
 		/// </summary>
 		public class Eco_LoopbackIndices
 		{
@@ -188,20 +183,17 @@ namespace PackageMidevikUnit
 			
 			public int Add(Tester value)
 			{
-				int _result = Adaptee.Add(value);
-				return _result;
+				return Adaptee.Add(value);
 			}
 			
 			public bool Contains(Tester value)
 			{
-				bool _result = Adaptee.Contains(value);
-				return _result;
+				return Adaptee.Contains(value);
 			}
 			
 			public int IndexOf(Tester value)
 			{
-				int _result = Adaptee.IndexOf(value);
-				return _result;
+				return Adaptee.IndexOf(value);
 			}
 			
 			public void Insert(int index, Tester value)
@@ -236,8 +228,7 @@ namespace PackageMidevikUnit
 			
 			public System.Collections.IEnumerator GetEnumerator()
 			{
-				System.Collections.IEnumerator _result = base.GetEnumerator();
-				return _result;
+				return base.GetEnumerator();
 			}
 			
 			public void Clear()
