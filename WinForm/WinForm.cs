@@ -51,31 +51,31 @@ namespace WinForm
 			this.MenuItem3 = new System.Windows.Forms.MenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.DataGrid1)).BeginInit();
 			this.SuspendLayout();
-			((Borland.Eco.Handles.RootHandle)(this.rhRoot)).EcoSpaceType = typeof(TWinMidevikEcoSpace);
-			this.EcoGlobalActions.RootHandle = ((Borland.Eco.Handles.ElementHandle)(this.rhRoot));
+			this.rhRoot.EcoSpaceType = typeof(TWinMidevikEcoSpace);
+			this.EcoGlobalActions.RootHandle = this.rhRoot;
 			this.MenuItem4.Index = 1;
 			this.MenuItem4.Text = "Save Database";
-			this.EcoGlobalActions.SetEcoAction(((System.ComponentModel.Component)(this.MenuItem4)), Borland.Eco.WinForm.EcoAction.UpdateDatabase);
+			this.EcoGlobalActions.SetEcoAction(this.MenuItem4, Borland.Eco.WinForm.EcoAction.UpdateDatabase);
 			this.MenuItem5.Index = 0;
 			this.MenuItem5.Text = "Undo";
-			this.EcoGlobalActions.SetEcoAction(((System.ComponentModel.Component)(this.MenuItem5)), Borland.Eco.WinForm.EcoAction.Undo);
+			this.EcoGlobalActions.SetEcoAction(this.MenuItem5, Borland.Eco.WinForm.EcoAction.Undo);
 			this.MenuItem6.Index = 1;
 			this.MenuItem6.Text = "Redo";
-			this.EcoGlobalActions.SetEcoAction(((System.ComponentModel.Component)(this.MenuItem6)), Borland.Eco.WinForm.EcoAction.Redo);
+			this.EcoGlobalActions.SetEcoAction(this.MenuItem6, Borland.Eco.WinForm.EcoAction.Redo);
 			this.DataGrid1.DataMember = "";
-			this.DataGrid1.DataSource = ((object)(this.ehTesters));
-			this.EcoAutoForms.SetEcoAutoForm(((System.Windows.Forms.Control)(this.DataGrid1)), true);
+			this.DataGrid1.DataSource = this.ehTesters;
+			this.EcoAutoForms.SetEcoAutoForm(this.DataGrid1, true);
 			this.DataGrid1.HeaderForeColor = System.Drawing.SystemColors.ControlText;
 			this.DataGrid1.Location = new System.Drawing.Point(8, 8);
 			this.DataGrid1.Name = "DataGrid1";
 			this.DataGrid1.Size = new System.Drawing.Size(240, 160);
 			this.DataGrid1.TabIndex = 0;
 			this.ehTesters.Expression = "Tester.allInstances";
-			((Borland.Eco.Handles.RootedHandle)(this.ehTesters)).RootHandle = ((Borland.Eco.Handles.ElementHandle)(this.rhRoot));
+			this.ehTesters.RootHandle = this.rhRoot;
 			this.MenuItem2.Index = 0;
-			this.EcoListActions.SetBindingContext(((System.ComponentModel.Component)(this.MenuItem2)), ((System.Windows.Forms.Control)(this.DataGrid1)));
-			this.EcoListActions.SetEcoListAction(((System.ComponentModel.Component)(this.MenuItem2)), Borland.Eco.WinForm.ListAction.Add);
-			this.EcoListActions.SetRootHandle(((System.ComponentModel.Component)(this.MenuItem2)), ((Borland.Eco.Handles.ElementHandle)(this.ehTesters)));
+			this.EcoListActions.SetBindingContext(this.MenuItem2, this.DataGrid1);
+			this.EcoListActions.SetEcoListAction(this.MenuItem2, Borland.Eco.WinForm.ListAction.Add);
+			this.EcoListActions.SetRootHandle(this.MenuItem2, this.ehTesters);
 			this.MenuItem2.Text = "New Tester";
 			this.MainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.MenuItem1,
@@ -118,8 +118,8 @@ namespace WinForm
 			// The space is attached to rhRoot before being activated, so the root handle already
 			// has its space when it becomes active.
 			this.FEcoSpace = new TWinMidevikEcoSpace();
-			((Borland.Eco.Handles.RootHandle)(this.rhRoot)).EcoSpace = ((Borland.Eco.Handles.EcoSpace)(FEcoSpace));
-			((Borland.Eco.Handles.EcoSpace)(FEcoSpace)).Active = true;
+			this.rhRoot.EcoSpace = FEcoSpace;
+			FEcoSpace.Active = true;
 		}
 		
 		/// <summary>
@@ -136,8 +136,7 @@ namespace WinForm
 			// Read-only; the space is created once per form.
 			get
 			{
-				TWinMidevikEcoSpace _ = this.FEcoSpace;
-				return _;
+				return this.FEcoSpace;
 			}
 		}
 	}

@@ -142,8 +142,8 @@ namespace WinMidevikEcoSpace
          PersistenceMapperBdp2.Connection = BdpConnection1;
          this.PersistenceMapperBdp2.SqlDatabaseConfig.BooleanTrueLiteral = "";
          this.PersistenceMapperBdp2.SqlDatabaseConfig.DateTimeFormat = "\"\'\"yyyy-MM-dd\"\'\"";
-         this.PersistenceMapperBdp2.SqlDatabaseConfig.DefaultDateTime = new System.DateTime(((long)(0)));
-         this.PersistenceMapperBdp2.SqlDatabaseConfig.DefaultStringLength = ((short)(255));
+         this.PersistenceMapperBdp2.SqlDatabaseConfig.DefaultDateTime = new System.DateTime(0);
+         this.PersistenceMapperBdp2.SqlDatabaseConfig.DefaultStringLength = 255;
          this.PersistenceMapperBdp2.SqlDatabaseConfig.DropColumnTemplate = "ALTER TABLE <TableName> DROP <ColumnName>";
          this.PersistenceMapperBdp2.SqlDatabaseConfig.DropIndexTemplate = "DROP INDEX <IndexName>";
          this.PersistenceMapperBdp2.SqlDatabaseConfig.DropTableTemplate = "DROP TABLE <TableName>";
@@ -155,9 +155,9 @@ namespace WinMidevikEcoSpace
         new KeyMapperDefinition { Mapper = typeof(Borland.Eco.Persistence.GuidKeyMapper), Name = "Guid" },
         new KeyMapperDefinition { Mapper = typeof(Borland.Eco.Persistence.AutoInc16KeyMapper), Name = "AutoInc16" }});
          this.PersistenceMapperBdp2.SqlDatabaseConfig.LengthFunctionName = "LENGTH";
-         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxDbIdentifierLength = ((short)(31));
-         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxIndexNameLength = ((short)(31));
-         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxParamsInIdList = ((short)(20));
+         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxDbIdentifierLength = 31;
+         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxIndexNameLength = 31;
+         this.PersistenceMapperBdp2.SqlDatabaseConfig.MaxParamsInIdList = 20;
          this.PersistenceMapperBdp2.SqlDatabaseConfig.PersistenceMappers.AddRange(new PersistenceMapperDefinition[] {
         new PersistenceMapperDefinition { Mapper = typeof(Borland.Eco.Persistence.Default.CharAsChar), Name = "System.Char" },
         new PersistenceMapperDefinition { Mapper = typeof(Borland.Eco.Persistence.Default.StringAsVarChar), Name = "System.String" },
